@@ -213,10 +213,10 @@ public class LevelSelection : MonoBehaviour {
 			PlayerPrefs.SetInt (GameConstants.removeAds,1);
 			PlayerPrefs.SetInt (GameConstants.car1,1);
 			PlayerPrefs.SetInt (GameConstants.car2,1);
+			PlayerPrefs.SetInt (GameConstants.unlockedLevels,60);
 			checkLevelsAreLocked ();
 			toggleStorePanel (false);
 			toggleLockPanel (false);
-			PlayerPrefs.SetInt (GameConstants.unlockedLevels,60);
 			PlayerPrefs.Save ();
 			Debug.Log ("unlock ALll Complete: ");
 			break;
@@ -278,10 +278,10 @@ public class LevelSelection : MonoBehaviour {
 			PlayerPrefs.SetInt (GameConstants.removeAds,1);
 			PlayerPrefs.SetInt (GameConstants.car1,1);
 			PlayerPrefs.SetInt (GameConstants.car2,1);
+			PlayerPrefs.SetInt (GameConstants.unlockedLevels,60);
 			checkLevelsAreLocked ();
 			toggleStorePanel (false);
 			toggleLockPanel (false);
-			PlayerPrefs.SetInt (GameConstants.unlockedLevels,60);
 			PlayerPrefs.Save ();
 			TsAdsManager.HideAdmob ();
 			Debug.Log ("unlock ALll Complete: ");
