@@ -114,14 +114,14 @@ public class LevelSelection : MonoBehaviour {
 	public void selectLevel(int num)
 	{
 		btnSound.Play ();
-		if (checkIfLocked (num)) {
+		if (checkIfUnlocked (num)) {
 			GameConstants.activeLevel = num;
 		}
 
 	}
-	public bool checkIfLocked(int leveltoCheck)
+	public bool checkIfUnlocked(int levelToCheck)
 	{
-		if (leveltoCheck > PlayerPrefs.GetInt (GameConstants.unlockedLevels, 1)) {
+		if (levelToCheck > PlayerPrefs.GetInt (GameConstants.unlockedLevels, 1)) {
 			AdController._AdController.u3dCallAndroidPopGift ("0");
 			AdController._AdController.u3dCallAndroidPopGift ("1");
 			selectBtn.SetActive (false);
